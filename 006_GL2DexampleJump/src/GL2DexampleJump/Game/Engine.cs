@@ -1,0 +1,84 @@
+using EZGL2D;
+using OpenTK;
+using Key = OpenTK.Input.Key;
+using GL = EZGL2D.GL2D;
+
+namespace GL2DexampleJump.Game 
+{
+	/// <summary>
+	/// Owns the game objects and drives one load, update and render pass per frame for the window.
+	/// </summary>
+	internal class Engine 
+	{
+		
+		private GameWindow gameWindow;
+	
+		private int frame = 0;
+		
+		private Player player = new Player();
+		private LevelMap levelMap = new LevelMap();
+
+		private FontGL fontProto = new FontGL();
+		private GL.SpriteGL[] tileImages;
+		private GL.SpriteGL[] sonicImages;
+		
+	
+		public Engine(GameWindow gameWindow) 
+		{
+			this.gameWindow = gameWindow;
+	
+		}
+
+		public void load() 
+		{		
+			// Sets the 2D projection before any sprite loading or drawing.
+			GL.Screen2D(gameWindow.Width, gameWindow.Height);
+			
+			// load font
+			fontProto.loadFont("data/EZGL2DexampleJump/protofont.png", 32, 32, GL.SpriteGL.FILTER_NEAREST);
+			
+			// load tile set
+			tileImages = GL.LoadTileSet("data/EZGL2DexampleJump/tiles.png", 32, 32, GL.SpriteGL.FILTER_NEAREST);
+			
+			// load sprite sheet
+			sonicImages = GL.LoadSpriteSet("data/EZGL2DexampleJump/sonic.png", AtlasCoords.sonicTextureCoords.Length / 4, AtlasCoords.sonicTextureCoords, 
+					GL.SpriteGL.FILTER_NEAREST);
+	
+			// initialize map
+			levelMap.init(20, 15, 32,  tileImages);
+
+		}
+
+		public void resize() 
+		{
+			GL.Screen2D(gameWindow.Width, gameWindow.Height);		
+		}
+		
+		public void update() 
+		{
+			// Player must move before the map update so collision uses the current map.
+			frame++;
+			// update player state and position
+			player.update(levelMap, gameWindow);
+			
+			// update the game map
+			levelMap.update(0);
+		}
+	
+		public void render() 
+		{
+			GL.ClearScreen();
+			// All sprite drawing must sit between Begin2D and End2D; the hints come last so they
+			// draw over the map and player.
+			GL.Begin2D();
+			
+			//render level map
+			levelMap.renderMap();
+			//render Sonic
+			player.render(sonicImages);
+			fontProto.print(32, 32, "[Arrow Keys]->Move");
+			fontProto.print(32, 64, "[Space]->Jump");
+			GL.End2D();
+		}
+	}
+}
