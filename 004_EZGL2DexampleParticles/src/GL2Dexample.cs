@@ -2,7 +2,8 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using OpenTK.Input;
-using EZGL2D.GL2D;
+using EZGL2D;
+using static EZGL2D.GL2D;
 using System.Threading;
 
 namespace EZGL2DexampleParticles

@@ -1,0 +1,57 @@
+using Xunit;
+
+namespace EZGL2D.Tests
+{
+	/// <summary>
+	/// One test a job: each example's window, run as its Main runs it, shows what it draws.
+	/// The art is a white placeholder, so sprites show as white, or in the colour that tints them.
+	/// </summary>
+	public class ExampleTests
+	{
+		[Fact]
+		public void CubeTunnelGlowsUnderSpinningSprites()
+		{
+			Pixels shown = Pixels.RunExample("001_EasyGL2Dexample2Dwith3D", () => new EasyGL2Dexample2Dwith3D.GL2Dexample());
+			// The tunnel's rings are coloured (i, 0.7i, 0.3i): orange glow.
+			Assert.True(shown.Count(p => p.r > p.g && p.g > p.b && p.r - p.b > 50) > 100);
+			Assert.True(shown.Count(p => p == (255, 255, 255)) >= 64 * 64);
+		}
+
+		[Fact]
+		public void BasicShapesAndSpritesAreDrawn()
+		{
+			Pixels shown = Pixels.RunExample("002_EZGL2DexampleBasic", () => new EZGL2DexampleBasic.GL2Dexample());
+			Assert.Equal((255, 178, 128), shown[65, 70]);    // orange box from (30,40) to (100,100)
+			Assert.Equal((0, 0, 255), shown[617, 483]);      // blue triangle
+			Assert.True(shown[400, 200].g > 150);            // smoothed vertical green line through the centre
+			Assert.Equal((255, 255, 255), shown[85, 500]);   // the two plants
+			Assert.Equal((255, 255, 255), shown[715, 100]);
+			Assert.True(shown[10, 300].g > 80 && shown[10, 300].r == 0); // outer box, smoothed
+		}
+
+		[Fact]
+		public void ParticlesFlyOverGreenBackground()
+		{
+			Pixels shown = Pixels.RunExample("004_EZGL2DexampleParticles", () => new EZGL2DexampleParticles.GL2Dexample());
+			int green = shown.Count(p => p == (26, 204, 102));
+			int black = shown.Count(p => p == (0, 0, 0));
+			Assert.True(green > 800 * 600 / 2);
+			// The emitters spray 16x16 bullets, tinted black.
+			Assert.True(black > 16 * 16);
+		}
+
+		[Fact]
+		public void SpritesAreFlippedTintedRotatedAndAnimated()
+		{
+			Pixels shown = Pixels.RunExample("005_EZGL2DexampleSprites", () => new EZGL2DexampleSprites.GL2Dexample());
+			Assert.Equal((255, 255, 255), shown[20, 20]);     // plain plant
+			Assert.Equal((255, 0, 0), shown[64, 404]);        // tinted plants
+			Assert.Equal((0, 255, 0), shown[234, 404]);
+			Assert.Equal((0, 0, 255), shown[404, 404]);
+			Assert.Equal((0, 255, 255), shown[574, 404]);
+			Assert.Equal((255, 255, 255), shown[100, 240]);   // magic sprites
+			Assert.Equal((255, 255, 255), shown[540, 240]);
+			Assert.Equal((255, 255, 255), shown[320, 380]);   // animated atlas frame
+		}
+	}
+}
