@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace EZGL2D.Tests
@@ -27,6 +28,26 @@ namespace EZGL2D.Tests
 			Assert.Equal((255, 255, 255), shown[85, 500]);   // the two plants
 			Assert.Equal((255, 255, 255), shown[715, 100]);
 			Assert.True(shown[10, 300].g > 80 && shown[10, 300].r == 0); // outer box, smoothed
+		}
+
+		[Fact]
+		public void TextIsPrintedPlainCentredAndWaving()
+		{
+			Pixels shown = Pixels.RunExample("003_EZGL2DexampleFont", () => new EZGL2DexampleFont.GL2Dexample());
+			// print(16, 16, ...) of 18 characters 16 pixels square covers x 16 to 304, y 16 to 32.
+			Assert.Equal((255, 255, 255), shown[16, 16]);
+			Assert.Equal((255, 255, 255), shown[303, 31]);
+			Assert.Equal((0, 0, 0), shown[304, 16]);
+			Assert.Equal((0, 0, 0), shown[16, 32]);
+			// printCenter's 21 characters, 336 pixels, stand from x 152 to 488 on the 640 width.
+			Assert.Equal((0, 0, 0), shown[151, 100]);
+			Assert.Equal((255, 255, 255), shown[152, 100]);
+			Assert.Equal((255, 255, 255), shown[487, 115]);
+			Assert.Equal((0, 0, 0), shown[488, 100]);
+			// printSine at y 200 with height 16: its first three characters do not stand level.
+			int[] tops = Enumerable.Range(0, 3)
+				.Select(i => Enumerable.Range(184, 48).First(y => shown[24 + 16 * i, y] == (255, 255, 255))).ToArray();
+			Assert.True(tops.Distinct().Count() > 1);
 		}
 
 		[Fact]
