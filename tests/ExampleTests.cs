@@ -74,5 +74,24 @@ namespace EZGL2D.Tests
 			Assert.Equal((255, 255, 255), shown[540, 240]);
 			Assert.Equal((255, 255, 255), shown[320, 380]);   // animated atlas frame
 		}
+
+		[Fact]
+		public void GameShowsLevelPlayerAndHints()
+		{
+			Pixels shown = Pixels.RunExample("006_GL2DexampleJump", () => new GL2DexampleJump.GL2Dexample());
+			Assert.Equal((255, 255, 255), shown[16, 16]);     // '+' tile
+			Assert.Equal((255, 255, 255), shown[48, 464]);    // '#' tile
+			Assert.Equal((0, 0, 0), shown[336, 432]);         // empty cell
+			Assert.Equal((255, 255, 255), shown[320, 48]);    // "[Arrow Keys]->Move" from x 32 to 608
+			Assert.Equal((255, 255, 255), shown[400, 80]);    // "[Space]->Jump" from x 32 to 448
+			Assert.Equal((0, 0, 0), shown[460, 80]);
+			// The player, 33x39, falls from (96,192) down a column that is empty to the floor.
+			int player = 0;
+			for (int x = 100; x < 120; x++)
+				for (int y = 192; y < 448; y++)
+					if (shown[x, y] == (255, 255, 255))
+						player++;
+			Assert.True(player >= 20 * 39);
+		}
 	}
 }
