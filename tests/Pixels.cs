@@ -58,12 +58,14 @@ namespace EZGL2D.Tests
 			using (GameWindow window = create())
 			{
 				Pixels shown = null;
-				int frames = 0;
+				int frames = 0, updates = 0;
 				// A frame's RenderFrame event comes after the frame before it was swapped; Mesa keeps
-				// the swapped picture in the back buffer, where it is read.
+				// the swapped picture in the back buffer, where it is read. Frames are counted from
+				// the first update on, as a fast renderer draws several before it.
+				window.UpdateFrame += (sender, e) => updates++;
 				window.RenderFrame += (sender, e) =>
 				{
-					if (++frames == 4)
+					if (updates > 0 && ++frames == 4)
 					{
 						shown = new Pixels(window.Width, window.Height, ReadBufferMode.Back);
 						window.Exit();
