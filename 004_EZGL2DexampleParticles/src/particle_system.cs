@@ -133,6 +133,8 @@ namespace EZGL2DexampleParticles
 				if (particles[i].update(screenWidth, screenHeight))
 				{
 					kill(i);
+					// kill moved the last live particle into slot i: update it in this pass too.
+					i--;
 				}
 			}
 		}

@@ -46,7 +46,10 @@ namespace GL2DexampleJump.Game
 		public void update(LevelMap levelMap, GameWindow gameWindow) 
 		{
 			dx = 0;
-			state = STATE.STANDING;
+			// A jump lasts until the player lands.
+			if (state != STATE.JUMPING) {
+				state = STATE.STANDING;
+			}
 		
 			if (gameWindow.Keyboard[Key.Right]) {
 				dx = speed;
@@ -73,6 +76,9 @@ namespace GL2DexampleJump.Game
 			
 			Collision.CollisionType ct = Collision.collideOnMap(this, levelMap);
 			if (ct == Collision.CollisionType.COLLIDE_FLOOR) {
+				if (state == STATE.JUMPING) {
+					state = STATE.STANDING;
+				}
 				// Jumping again needs Space released while on the floor, so holding it does not
 				// repeat jumps.
 				if (!gameWindow.Keyboard[Key.Space]) {
