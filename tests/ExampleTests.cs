@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -12,9 +13,12 @@ namespace EZGL2D.Tests
 		[Fact]
 		public void CubeTunnelGlowsUnderSpinningSprites()
 		{
-			Pixels shown = Pixels.RunExample("001_EasyGL2Dexample2Dwith3D", () => new EasyGL2Dexample2Dwith3D.GL2Dexample());
-			// The tunnel's rings are coloured (i, 0.7i, 0.3i): orange glow.
-			Assert.True(shown.Count(p => p.r > p.g && p.g > p.b && p.r - p.b > 50) > 100);
+			// The tunnel's rings are coloured (i, 0.7i, 0.3i): orange glow. The silver cube passing
+			// in front of the tunnel's core hides it at times, so the window is read until it shows.
+			Func<(int r, int g, int b), bool> orange = p => p.r > p.g && p.g > p.b && p.r - p.b > 50;
+			Pixels shown = Pixels.RunExample("001_EasyGL2Dexample2Dwith3D", () => new EasyGL2Dexample2Dwith3D.GL2Dexample(),
+				until: window => window.Count(orange) > 100);
+			Assert.True(shown.Count(orange) > 100);
 			Assert.True(shown.Count(p => p == (255, 255, 255)) >= 64 * 64);
 		}
 

@@ -47,9 +47,10 @@ namespace EZGL2D.Tests
 
 		/// <summary>
 		/// Runs an example's window as its Main does, from its own folder as the README starts it,
-		/// and returns what the window showed after a few frames.
+		/// and returns what the window showed after a few frames, or once it shows what until asks
+		/// for, read for at most 50 frames.
 		/// </summary>
-		public static Pixels RunExample(string folder, Func<GameWindow> create)
+		public static Pixels RunExample(string folder, Func<GameWindow> create, Func<Pixels, bool> until = null)
 		{
 			string root = AppDomain.CurrentDomain.BaseDirectory;
 			while (!File.Exists(Path.Combine(root, "EZGL2D.slnx")))
@@ -65,10 +66,11 @@ namespace EZGL2D.Tests
 				window.UpdateFrame += (sender, e) => updates++;
 				window.RenderFrame += (sender, e) =>
 				{
-					if (updates > 0 && ++frames == 4)
+					if (updates > 0 && ++frames >= 4)
 					{
 						shown = new Pixels(window.Width, window.Height, ReadBufferMode.Back);
-						window.Exit();
+						if (until == null || until(shown) || frames == 50)
+							window.Exit();
 					}
 				};
 				window.Run(60.0);
