@@ -6,7 +6,6 @@ using OpenTK.Graphics.OpenGL;
 using Bitmap = System.Drawing.Bitmap;
 using ImageLockMode = System.Drawing.Imaging.ImageLockMode;
 using PixelFormat = System.Drawing.Imaging.PixelFormat;
-using GL = EZGL2D.GL2D;
 
 namespace EZGL2D {
 	/// <summary>
@@ -27,7 +26,7 @@ namespace EZGL2D {
 		public void loadFont(string filename, int charWidth, int charHeight, int filtermode) {
 			this.charWidth = charWidth;
 			this.charHeight = charHeight;
-			fontSet = GL.LoadTileSet(filename, charWidth, charHeight, filtermode);
+			fontSet = GL2D.LoadTileSet(filename, charWidth, charHeight, filtermode);
 		}
 	
 		public void print(int x, int y, string text) {		
@@ -36,7 +35,7 @@ namespace EZGL2D {
 				// The tile set starts at the space character, so character code 32 maps to index 0
 				// and 'A' (65) to index 33.
 				int o = text[i] - 32;
-				GL.Sprite(x, y, GL2D.SpriteGL.FLIP_NONE, fontSet[o]);
+				GL2D.Sprite(x, y, GL2D.SpriteGL.FLIP_NONE, fontSet[o]);
 				x += charWidth;
 			}
 		}
@@ -64,7 +63,7 @@ namespace EZGL2D {
 				// startAngle is in degrees and is converted to radians here; height is the peak
 				// offset in pixels.
 				float ySine = (float) Math.Sin(startAngle * Math.PI / 180.0) * height;
-				GL.Sprite(x, (int) ySine + y, GL2D.SpriteGL.FLIP_NONE, fontSet[o]);
+				GL2D.Sprite(x, (int) ySine + y, GL2D.SpriteGL.FLIP_NONE, fontSet[o]);
 				x += charWidth;
 				startAngle += increment;
 			}

@@ -1,7 +1,6 @@
 using EZGL2D;
 using OpenTK;
 using Key = OpenTK.Input.Key;
-using GL = EZGL2D.GL2D;
 
 namespace GL2DexampleJump.Game 
 {
@@ -19,8 +18,8 @@ namespace GL2DexampleJump.Game
 		private LevelMap levelMap = new LevelMap();
 
 		private FontGL fontProto = new FontGL();
-		private GL.SpriteGL[] tileImages;
-		private GL.SpriteGL[] sonicImages;
+		private GL2D.SpriteGL[] tileImages;
+		private GL2D.SpriteGL[] sonicImages;
 		
 	
 		public Engine(GameWindow gameWindow) 
@@ -32,17 +31,17 @@ namespace GL2DexampleJump.Game
 		public void load() 
 		{		
 			// Sets the 2D projection before any sprite loading or drawing.
-			GL.Screen2D(gameWindow.Width, gameWindow.Height);
+			GL2D.Screen2D(gameWindow.Width, gameWindow.Height);
 			
 			// load font
-			fontProto.loadFont("data/EZGL2DexampleJump/protofont.png", 32, 32, GL.SpriteGL.FILTER_NEAREST);
+			fontProto.loadFont("data/EZGL2DexampleJump/protofont.png", 32, 32, GL2D.SpriteGL.FILTER_NEAREST);
 			
 			// load tile set
-			tileImages = GL.LoadTileSet("data/EZGL2DexampleJump/tiles.png", 32, 32, GL.SpriteGL.FILTER_NEAREST);
+			tileImages = GL2D.LoadTileSet("data/EZGL2DexampleJump/tiles.png", 32, 32, GL2D.SpriteGL.FILTER_NEAREST);
 			
 			// load sprite sheet
-			sonicImages = GL.LoadSpriteSet("data/EZGL2DexampleJump/sonic.png", AtlasCoords.sonicTextureCoords.Length / 4, AtlasCoords.sonicTextureCoords, 
-					GL.SpriteGL.FILTER_NEAREST);
+			sonicImages = GL2D.LoadSpriteSet("data/EZGL2DexampleJump/sonic.png", AtlasCoords.sonicTextureCoords.Length / 4, AtlasCoords.sonicTextureCoords, 
+					GL2D.SpriteGL.FILTER_NEAREST);
 	
 			// initialize map
 			levelMap.init(20, 15, 32,  tileImages);
@@ -51,7 +50,7 @@ namespace GL2DexampleJump.Game
 
 		public void resize() 
 		{
-			GL.Screen2D(gameWindow.Width, gameWindow.Height);		
+			GL2D.Screen2D(gameWindow.Width, gameWindow.Height);		
 		}
 		
 		public void update() 
@@ -67,10 +66,10 @@ namespace GL2DexampleJump.Game
 	
 		public void render() 
 		{
-			GL.ClearScreen();
+			GL2D.ClearScreen();
 			// All sprite drawing must sit between Begin2D and End2D; the hints come last so they
 			// draw over the map and player.
-			GL.Begin2D();
+			GL2D.Begin2D();
 			
 			//render level map
 			levelMap.renderMap();
@@ -78,7 +77,7 @@ namespace GL2DexampleJump.Game
 			player.render(sonicImages);
 			fontProto.print(32, 32, "[Arrow Keys]->Move");
 			fontProto.print(32, 64, "[Space]->Jump");
-			GL.End2D();
+			GL2D.End2D();
 		}
 	}
 }

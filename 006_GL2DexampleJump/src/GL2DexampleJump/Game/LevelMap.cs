@@ -1,5 +1,4 @@
 using EZGL2D;
-using GL = EZGL2D.GL2D;
 
 namespace GL2DexampleJump.Game 
 {
@@ -11,7 +10,7 @@ namespace GL2DexampleJump.Game
 	/// </summary>
 	public class LevelMap 
 	{
-		private GL.SpriteGL[] tileAtlas;
+		private GL2D.SpriteGL[] tileAtlas;
 	
 		private int width;
 		private int height;
@@ -24,7 +23,7 @@ namespace GL2DexampleJump.Game
 	
 		}
 	
-		public void init(int width, int height, int tileSize, GL.SpriteGL[] tileAtlas) 
+		public void init(int width, int height, int tileSize, GL2D.SpriteGL[] tileAtlas) 
 		{
 			this.tileAtlas = tileAtlas;
 			this.width = width;
@@ -112,7 +111,7 @@ namespace GL2DexampleJump.Game
 			 			int y = (int) (j * tileSize);
 						// Tile value 1 draws tileAtlas[0], so the atlas needs at least as many
 						// images as the largest tile value.
-						GL.Sprite(x, y, GL.SpriteGL.FLIP_NONE, tileAtlas[c-1]);	
+						GL2D.Sprite(x, y, GL2D.SpriteGL.FLIP_NONE, tileAtlas[c-1]);	
 					}
 				}
 			}

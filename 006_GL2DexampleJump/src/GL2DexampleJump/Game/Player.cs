@@ -1,7 +1,6 @@
 using EZGL2D;
 using OpenTK;
 using Key = OpenTK.Input.Key;
-using GL = EZGL2D.GL2D;
 
 namespace GL2DexampleJump.Game 
 {
@@ -26,7 +25,7 @@ namespace GL2DexampleJump.Game
 		private bool canJump;
 		private DIRECTION direction;
 		private STATE state;
-		private int flipmode = GL.SpriteGL.FLIP_NONE;
+		private int flipmode = GL2D.SpriteGL.FLIP_NONE;
 		private int ticks;
 	
 	
@@ -91,9 +90,9 @@ namespace GL2DexampleJump.Game
 			tileX = (int)(x / 32);
 			tileY = (int)(y / 32);
 		
-			flipmode = GL.SpriteGL.FLIP_NONE;
+			flipmode = GL2D.SpriteGL.FLIP_NONE;
 			if (direction == DIRECTION.LEFT) {
-				flipmode = GL.SpriteGL.FLIP_H;		
+				flipmode = GL2D.SpriteGL.FLIP_H;		
 			}
  
 			ticks++;
@@ -117,9 +116,9 @@ namespace GL2DexampleJump.Game
 		
 		}
 	
-		public void render(GL.SpriteGL[] imageAtlas) 
+		public void render(GL2D.SpriteGL[] imageAtlas) 
 		{
-			GL.Sprite((int)x, (int)y, flipmode, imageAtlas[baseFrame + frame]);	
+			GL2D.Sprite((int)x, (int)y, flipmode, imageAtlas[baseFrame + frame]);	
 		}
 		
 	}//end class Player
