@@ -9,7 +9,7 @@ namespace GL2DexampleJump
 	{
 		private Engine gameEngine;
 		
-		public GL2Dexample() : base(640,480)
+		public GL2Dexample() : base(Constants.SCREEN_WIDTH, Constants.SCREEN_HEIGHT)
 		{
 		}
 		

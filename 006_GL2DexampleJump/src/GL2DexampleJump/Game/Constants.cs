@@ -2,9 +2,6 @@ namespace GL2DexampleJump.Game
 {
 	public class Constants 
 	{
-		/// <summary>
-		/// Tile size must match the 32 used in Player and LevelMap.init.
-		/// </summary>
 		public const int SCREEN_WIDTH = 640;
 		public const int SCREEN_HEIGHT = 480;
 		public const int TILE_SIZE = 32;

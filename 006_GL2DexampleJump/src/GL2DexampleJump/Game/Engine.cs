@@ -37,14 +37,14 @@ namespace GL2DexampleJump.Game
 			fontProto.loadFont("data/EZGL2DexampleJump/protofont.png", 32, 32, GL2D.SpriteGL.FILTER_NEAREST);
 			
 			// load tile set
-			tileImages = GL2D.LoadTileSet("data/EZGL2DexampleJump/tiles.png", 32, 32, GL2D.SpriteGL.FILTER_NEAREST);
+			tileImages = GL2D.LoadTileSet("data/EZGL2DexampleJump/tiles.png", Constants.TILE_SIZE, Constants.TILE_SIZE, GL2D.SpriteGL.FILTER_NEAREST);
 			
 			// load sprite sheet
 			sonicImages = GL2D.LoadSpriteSet("data/EZGL2DexampleJump/sonic.png", AtlasCoords.sonicTextureCoords.Length / 4, AtlasCoords.sonicTextureCoords, 
 					GL2D.SpriteGL.FILTER_NEAREST);
 	
 			// initialize map
-			levelMap.init(20, 15, 32,  tileImages);
+			levelMap.init(20, 15, Constants.TILE_SIZE, tileImages);
 
 		}
 

@@ -15,7 +15,7 @@ namespace GL2DexampleJump.Game
 		private int width;
 		private int height;
 		private int[,] map;
-		private int tileSize = 32;
+		private int tileSize = Constants.TILE_SIZE;
 	
 	
 		public LevelMap()

@@ -87,8 +87,8 @@ namespace GL2DexampleJump.Game
 				canJump = false;
 			}
 			
-			tileX = (int)(x / 32);
-			tileY = (int)(y / 32);
+			tileX = (int)(x / Constants.TILE_SIZE);
+			tileY = (int)(y / Constants.TILE_SIZE);
 		
 			flipmode = GL2D.SpriteGL.FLIP_NONE;
 			if (direction == DIRECTION.LEFT) {
