@@ -70,7 +70,7 @@ namespace EZGL2DexampleBasic
 			for (int i=0; i<360; i+=10)
 			{
 				// Degrees to radians: 90 gives pi/2.
-				double angle = (double)i * Math.PI * 2 / 360.0;
+				double angle = i * Math.PI * 2 / 360.0;
 				int x = (int)(Math.Cos(angle) * 200);
 				int y = (int)(Math.Sin(angle) * 200);
 				int originX = Width / 2;

@@ -34,7 +34,7 @@ namespace EZGL2DexampleFont
             {
                 // Characters below space give a negative index. Characters past the sheet's tile
                 // count also overflow fontSet.
-                int c = (int)(text[i] - (char)32);
+                int c = text[i] - 32;
                 GL2D.Sprite(x, y, GL2D.SpriteGL.FLIP_NONE, fontSet[c]);
                 x += charWidth;
             }
@@ -59,7 +59,7 @@ namespace EZGL2DexampleFont
            
             for (int i = 0; i < textLength; i++)
             {
-                int c = (int)(text[i] - (char)32);
+                int c = text[i] - 32;
                 float yoffset = (float)Math.Sin(startAngle * Math.PI / 180) * height;
                 GL2D.Sprite(x, (int)yoffset + y, GL2D.SpriteGL.FLIP_NONE, fontSet[c]);
                 x += charWidth;

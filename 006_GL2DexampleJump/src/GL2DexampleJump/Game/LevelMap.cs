@@ -107,8 +107,8 @@ namespace GL2DexampleJump.Game
 				for (int i = 0; i < width; i++) {	
 					int c = map[i,j];
 					if (c > 0) {
-						int x = (int) (i * tileSize);
-			 			int y = (int) (j * tileSize);
+						int x = i * tileSize;
+			 			int y = j * tileSize;
 						// Tile value 1 draws tileAtlas[0], so the atlas needs at least as many
 						// images as the largest tile value.
 						GL2D.Sprite(x, y, GL2D.SpriteGL.FLIP_NONE, tileAtlas[c-1]);	
