@@ -13,8 +13,9 @@ namespace EZGL2D.Tests
 		[Fact]
 		public void CubeTunnelGlowsUnderSpinningSprites()
 		{
-			// The tunnel's rings are coloured (i, 0.7i, 0.3i): orange glow. The silver cube passing
-			// in front of the tunnel's core hides it at times, so the window is read until it shows.
+			// The tunnel's rings are coloured by their brightness b as (b, 0.7b, 0.3b): orange glow.
+			// The silver cube passing in front of the tunnel's core hides it at times, so the window
+			// is read until it shows.
 			Func<(int r, int g, int b), bool> orange = p => p.r > p.g && p.g > p.b && p.r - p.b > 50;
 			Pixels shown = Pixels.RunExample("001_EasyGL2Dexample2Dwith3D", () => new EasyGL2Dexample2Dwith3D.GL2Dexample(),
 				until: window => window.Count(orange) > 100);

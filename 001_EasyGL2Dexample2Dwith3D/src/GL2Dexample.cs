@@ -103,13 +103,13 @@ namespace EasyGL2Dexample2Dwith3D
 				// keeps it from leaking into the 2D pass.
 				GL.Scale(10,10,10);
 				
-				float i=0.0001f;
+				float brightness=0.0001f;
 				for (int j=0;j<512;j++) {
 					
 					// The twist between rings is added before drawing, so even the first cube is
 					// already offset by deltaRotation.
 					rotation+=deltaRotation;
-					GL.Color4(i, i*.7, i*.3, i);
+					GL.Color4(brightness, brightness*.7, brightness*.3, brightness);
 					
 					// Each cube's rotation gets its own Push/Pop so that only the shrinking scale
 					// carries over to the next ring.
@@ -123,7 +123,7 @@ namespace EasyGL2Dexample2Dwith3D
 					// Brightness grows with the cube of j, so the first ring stays nearly
 					// invisible: near j=100 each step adds about 0.00006, and the last rings
 					// approach full colour and alpha.
-					i+=0.0005232151f*(j*j*j*0.00000012f);
+					brightness+=0.0005232151f*(j*j*j*0.00000012f);
 					// Each ring shrinks to 98.9% of the one before it, so after 512 rings the
 					// scale is about 0.989^512 ≈ 0.0035 of the first, giving the tunnel its depth.
 					GL.Scale(0.989, 0.989, 0.989);
