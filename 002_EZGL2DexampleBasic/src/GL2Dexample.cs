@@ -64,7 +64,7 @@ namespace EZGL2DexampleBasic
 			GL2D.BoxFilled(100, 100, 30, 40);
 
 			GL.Color4(0.0f, 0.0f, 1.0f, 1.0f);  // blue
-			GL2D.TriangleFilled(SCREEN_HEIGHT, 400, 750, 500, 500, 550);
+			GL2D.TriangleFilled(600, 400, 750, 500, 500, 550);
 
 			GL.Color4(0.0f, 1.0f, 0.0f, 1.0f);  // green
 			for (int i=0; i<360; i+=10)
