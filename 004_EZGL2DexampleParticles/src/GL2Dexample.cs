@@ -15,8 +15,8 @@ namespace EZGL2DexampleParticles
     private SpriteGL bulletSprite;
 
     /// <summary>
-    /// Capacity 2047 is passed to ParticleSystem, which is not shown here, so its bounds are not
-    /// stated.
+    /// At most 2047 particles live at once; the system keeps one more slot, 2048 in all, for
+    /// swapping.
     /// </summary>
     ParticleSystem particles = new ParticleSystem(2048-1);
     
